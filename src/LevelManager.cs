@@ -1,0 +1,7 @@
+using UnityEngine;
+
+public class LevelManager{
+
+	public int index{get;set;}
+	public string name{get;set;}
+}

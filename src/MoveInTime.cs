@@ -1,0 +1,19 @@
+using UnityEngine;
+
+public class MoveInTime : MonoBehaviour {
+
+	public GameObject target;
+	public float spd = 0.05f;
+	float tt;
+	public float t = 1;
+	void Update ()
+	{tt+=Time.deltaTime;
+		if(tt>t)
+		{
+			transform.position=Vector3.Lerp(transform.position, target.transform.position, spd);
+			transform.localScale=Vector3.Lerp(transform.localScale, target.transform.localScale, spd);
+			transform.rotation=Quaternion.Lerp(transform.rotation, target.transform.rotation, spd);
+		}
+	if((transform.position-target.transform.position).magnitude<0.001f)if((transform.localScale-target.transform.localScale).magnitude<0.001f){transform.position = target.transform.position;enabled=false;}
+	}
+}
