@@ -1,0 +1,3 @@
+public static class ConsumableItems {
+	public const string Hint="hint";
+}
