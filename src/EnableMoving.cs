@@ -41,7 +41,7 @@ public class EnableMoving : MonoBehaviour {
 			BeginMoving();
 			score++;
 		}
-		if(Input.GetKey (KeyCode.Escape)){
+		if(Input.GetKeyDown (KeyCode.Escape)){
 			if(Application.loadedLevelName=="MainMenu"){
 				Application.Quit();
 			}else{

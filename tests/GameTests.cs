@@ -182,9 +182,12 @@ public class GameTests
 		Run("wait 0.5");
 		Step("Continue");
 		Assert.Equal("1-2", Application.loadedLevelName);
-		Run("key Escape");
+		Input.Hold("Escape", true);
+		Run("wait 0.1");
 		Assert.Equal("MainMenu", Application.loadedLevelName);
-		Run("key Escape");
+		Assert.False(Engine.quit);
+		Input.Hold("Escape", false);
+		Run("wait 0.02", "key Escape");
 		Assert.True(Engine.quit);
 	}
 
