@@ -12,10 +12,10 @@ public class EnableMoving : MonoBehaviour {
 	// Use this for initialization
 	void Start () {
 		int i=0;
-		foreach(GameObject fun in GameObject.FindGameObjectsWithTag("Enemy")){
-			foreach(SpriteRenderer spR in fun.GetComponentsInChildren<SpriteRenderer>()){
+		foreach(GameObject enemy in GameObject.FindGameObjectsWithTag("Enemy")){
+			foreach(SpriteRenderer spR in enemy.GetComponentsInChildren<SpriteRenderer>()){
 				i++;
-				if(spR==fun.GetComponent<SpriteRenderer>())
+				if(spR==enemy.GetComponent<SpriteRenderer>())
 				spR.sortingOrder=i;
 				else
 				if(spR.name=="Eye")

@@ -50,11 +50,11 @@ public class Finish : MonoBehaviour {
 		if(PlayerPrefs.GetInt(Application.loadedLevelName)>EnableMoving.score){PlayerPrefs.SetInt(Application.loadedLevelName,EnableMoving.score);}
 		int maxLevels=40;
 		bool allLevelsCompleted=true;
-		int best=2;
+		int levelIndex=2;
 		for(int worldNumber=0; worldNumber<=maxLevels/10; worldNumber++){
 			for(int levelNumber=1; levelNumber<=(worldNumber==maxLevels/10 ? maxLevels%10 : 10); levelNumber++){
-				if(PlayerPrefs.GetInt((worldNumber+1)+"-"+levelNumber,int.MaxValue)>BestPossible[best]){allLevelsCompleted=false;}
-				best++;
+				if(PlayerPrefs.GetInt((worldNumber+1)+"-"+levelNumber,int.MaxValue)>BestPossible[levelIndex]){allLevelsCompleted=false;}
+				levelIndex++;
 			}
 		}
 		if(allLevelsCompleted){AchievementsMain.AchievementUnlock(8);}

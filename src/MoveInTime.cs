@@ -4,11 +4,11 @@ public class MoveInTime : MonoBehaviour {
 
 	public GameObject target;
 	public float spd = 0.05f;
-	float tt;
+	float timer;
 	public float t = 1;
 	void Update ()
-	{tt+=Time.deltaTime;
-		if(tt>t)
+	{timer+=Time.deltaTime;
+		if(timer>t)
 		{
 			transform.position=Vector3.Lerp(transform.position, target.transform.position, spd);
 			transform.localScale=Vector3.Lerp(transform.localScale, target.transform.localScale, spd);

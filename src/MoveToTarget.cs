@@ -120,9 +120,9 @@ public class MoveToTarget : MonoBehaviour
 	        {
 	        	if(m is ITargetable)
 	        	{
-	        		ITargetable q = (ITargetable)m;
-	        		if(!(q is Player))
-	        		q.LockTarget();
+	        		ITargetable targetable = (ITargetable)m;
+	        		if(!(targetable is Player))
+	        		targetable.LockTarget();
 	        	}
 	        }
 	}
