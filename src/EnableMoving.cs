@@ -54,7 +54,7 @@ public class EnableMoving : MonoBehaviour {
 			Destroy(Dot.gameObject);
 		}
 		foreach(MoveToTarget Moving in FindObjectsOfType<MoveToTarget>()){
-			Moving.GetComponent<MoveToTarget>().enabled=true;
+			Moving.enabled=true;
 		}
 		PlayerPrefs.SetInt("Total steps",PlayerPrefs.GetInt("Total steps",0)+1);
 		if(PlayerPrefs.GetInt("Total steps")==500){AchievementsMain.AchievementUnlock(9);}

@@ -12,10 +12,9 @@ public class Eyebrow : MonoBehaviour {
 	public float r=8;
 	// Use this for initialization
 	void Start () {
-		SpriteRenderer _ThisColor=Upbrow.GetComponent<SpriteRenderer>();
 		Color initial=ThisColor.color;
 		Downbrow.GetComponent<SpriteRenderer>().color=initial;
-		_ThisColor.color=initial;
+		Upbrow.GetComponent<SpriteRenderer>().color=initial;
 	}
 	void FixedUpdate () {
 		if((Target.transform.position-transform.position).magnitude>r){

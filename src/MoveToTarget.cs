@@ -103,7 +103,7 @@ public class MoveToTarget : MonoBehaviour
 			bool next=false;
    			foreach(MoveToTarget g in GameObject.FindObjectsOfType<MoveToTarget>())
    			{
-   				if(g.GetComponent<MoveToTarget>().enabled){next=true;}
+   				if(g.enabled){next=true;}
    			}
    			if(!next)
    			{

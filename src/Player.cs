@@ -45,8 +45,8 @@ public class Player : MonoBehaviour, ITargetable {
 	{
 		mtt = GetComponent<MoveToTarget>();
 		mtt.target = playerTarget;
-		GetComponent<MoveToTarget>().ondisable=PlayStop;
-		GetComponent<MoveToTarget>().onenable=PlayStart;
+		mtt.ondisable=PlayStop;
+		mtt.onenable=PlayStart;
 	}
 	
 	void Update () 
@@ -106,10 +106,10 @@ public class Player : MonoBehaviour, ITargetable {
 	{
 		Camera.main.GetComponent<EnableMoving>().enabled=false;
 		GetComponent<Collider2D>().enabled=false;
-		GetComponent<Player>().enabled=false;
+		enabled=false;
 		foreach(MoveToTarget g in GameObject.FindObjectsOfType<MoveToTarget>())
 		{
-			g.GetComponent<MoveToTarget>().enabled=false;
+			g.enabled=false;
 		}
 	}
 
